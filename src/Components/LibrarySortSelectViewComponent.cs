@@ -36,15 +36,15 @@ namespace GALREVAN.OPACModules.LibrarySortSelect.Components
             // from.
             var baseModuleViewModel = await Process(moduleViewModel);
             var viewModel = baseModuleViewModel.AutoMap<ModuleViewModel, LibrarySortSelectViewModel>();
-            var Content = GetMetaFieldSelectionValues(baseModuleViewModel.ModuleConfig, "Content");
+            var content = GetMetaFieldSelectionValues(baseModuleViewModel.ModuleConfig, "Content");
 
             // An empty default lets a missing setting be told apart from an explicit false.
-            var _Show_Title = GetMetaFieldValue(baseModuleViewModel.ModuleConfig, "ShowTitle", "");
-            if (!string.IsNullOrEmpty(_Show_Title))
+            var showTitle = GetMetaFieldValue(baseModuleViewModel.ModuleConfig, "ShowTitle", "");
+            if (!string.IsNullOrEmpty(showTitle))
             {
                 // Convert.ToBoolean accepts only true or false, ignoring case and surrounding
                 // spaces, and throws FormatException on any other text.
-                viewModel.ShowTitle = Convert.ToBoolean(_Show_Title);
+                viewModel.ShowTitle = Convert.ToBoolean(showTitle);
             }
             else
             {
@@ -53,9 +53,9 @@ namespace GALREVAN.OPACModules.LibrarySortSelect.Components
             }
 
             // When no options come back, Content keeps whatever the mapping gave it.
-            if (Content != null)
+            if (content != null)
             {
-                viewModel.Content = Content;
+                viewModel.Content = content;
             }
 
             // A missing parameter yields null, and repeated parameters are joined with commas.
